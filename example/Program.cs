@@ -64,7 +64,7 @@ public static class Program
 
         var plant = Make<Plant>(prefabs);
         Make<RelativeJoint2D>(plant.transform).gameObject.AddComponent<Limb>().maxAngularOffset = 40;
-        Make<Leaf>(plant.transform, -.5f, 1).gameObject.AddComponent<SpriteRenderer>();
+        Make<SpriteRenderer>(plant.transform, -.5f, 1).gameObject.AddComponent<RelativeJoint2D>().gameObject.AddComponent<Leaf>().maxAngularOffset = 40;
         Make<Leaf>(plant.transform, .5f, 1).gameObject.AddComponent<SpriteRenderer>();
         var mushroom = Make<Mushroom>(prefabs);
         (mushroom.limbMinScale, mushroom.limbMaxScale) = (.5f, 1.5f);

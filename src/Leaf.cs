@@ -11,8 +11,9 @@ public class Leaf : Limb
         this.sun = FindObjectOfType<Sun>().gameObject;
     }
 
-    private void Update()
+    protected override void Update()
     {
+        base.Update();
         // Any collider between leaf and sun blocks light; the ray is capped at the sun's distance
         // so nothing behind the sun counts.
         RaycastHit2D hit = Physics2D.Raycast(transform.position, sun.transform.position - transform.position, Vector2.Distance(sun.transform.position, transform.position));

@@ -12,7 +12,7 @@ public class Limb : MonoBehaviour
         relativeJoint = GetComponent<RelativeJoint2D>();
     }
 
-    private void Update()
+    protected virtual void Update()
     {
         // Limbs without a RelativeJoint2D keep their offset unused.
         if (relativeJoint != null)

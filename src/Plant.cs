@@ -11,6 +11,7 @@ public class Plant : MonoBehaviour
 
     GameObject sun;
     ParticleSystem particleSystem;
+    bool dying;
 
     public List<Limb> limbs;
     public GameObject burst;
@@ -31,8 +32,9 @@ public class Plant : MonoBehaviour
     public virtual void Update()
     {
         // kill if health is depleted
-        if (health <= 0)
+        if (health <= 0 && !dying)
         {
+            dying = true;
             StartCoroutine(Die());
         }
 

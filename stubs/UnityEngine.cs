@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine, not Unity: what src/ calls, and what a host needs to run
-// frames. It draws nothing.
+// A plain stand-in for the Unity engine, not Unity; it draws nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -69,11 +68,9 @@ public static class Engine
         Array.ForEach(Object.FindObjectsOfType<MonoBehaviour>(), behaviour => behaviour.Call("Update"));
         foreach (var coroutine in waiting)
         {
-            // a resumed one waits again behind the others
-            coroutines.Remove(coroutine);
-            if (coroutine.owner != null && coroutine.routine.MoveNext())
+            if (coroutine.owner == null || !coroutine.routine.MoveNext())
             {
-                coroutines.Add(coroutine);
+                coroutines.Remove(coroutine);
             }
         }
         toDestroy.ForEach(Kill);

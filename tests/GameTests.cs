@@ -34,6 +34,6 @@ public class GameTests
         var kinds = Object.FindObjectOfType<PlantSpawner>().plantPrefabs.ConvertAll(kind => Object.Instantiate(kind, new Vector3(), Quaternion.identity).transform.GetComponent<Plant>());
         kinds[0].health = kinds[1].health = 25;
         Program.Command("wait 0.1");
-        Assert.Equal((30f, .75f), (kinds[0].GetComponentsInChildren<RelativeJoint2D>()[0].angularOffset, kinds[1].limbs[0].transform.parent.localScale.x));
+        Assert.Equal((30f, .75f), (kinds[0].GetComponentsInChildren<RelativeJoint2D>()[1].angularOffset, kinds[1].limbs[0].transform.parent.localScale.x));
     }
 }
