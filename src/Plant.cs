@@ -22,8 +22,7 @@ public class Plant : MonoBehaviour
         // store references
         sun = FindObjectOfType<Sun>().gameObject;
         particleSystem = GetComponent<ParticleSystem>();
-        Limb[] foundLimbs = GetComponentsInChildren<Limb>();
-        foreach (Limb limb in foundLimbs)
+        foreach (Limb limb in GetComponentsInChildren<Limb>())
         {
             limbs.Add(limb);
         }
@@ -67,8 +66,7 @@ public class Plant : MonoBehaviour
         // gradually fade plant away before cleanup
         for (float a = 1; a >= 0; a -= .05f)
         {
-            var renderers = GetComponentsInChildren<SpriteRenderer>();
-            foreach (var renderer in renderers)
+            foreach (var renderer in GetComponentsInChildren<SpriteRenderer>())
             {
                 renderer.color = new Color(renderer.color.r, renderer.color.g, renderer.color.b, a);
             }
